@@ -41,7 +41,7 @@ public class Level : MonoBehaviour {
 		{
 			fires[num].gameObject.SetActive(true);
 			// The fire just lit becomes the current target.
-			GameData.target = fires[num].transform;
+			Arrow.target = fires[num].transform;
 			num ++;
 		}
 

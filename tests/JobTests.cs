@@ -60,7 +60,10 @@ public class JobTests {
 	public void LevelStartHidesTheAmbulanceAndLightsTheFirstFire(){
 		Start(15);
 		foreach(int n in new[] { 1, 7, 12 }){
-			Play("click Play", "click Level" + n, "wait 0.5");
+			// Level.Start lights Fire1 a frame before its patches start.
+			Play("click Play", "click Level" + n, "wait 0", "wait 0");
+			Assert.Equal("Fire1", Arrow.target.name);
+			Play("wait 0.5");
 			Assert.False(Shown("Hospital") || Shown("CarAmbulance") || Shown("MenuLoad"));
 			Assert.Equal("0/" + Math.Min(n, 3), Label("Rescue").text);
 			Assert.Equal(n < 6 ? 120 : n < 11 ? 240 : 360, HUD.timer);
