@@ -29,6 +29,11 @@ public class CheckPointGroup : MonoBehaviour {
 		if(cps.Length == 3){
 		}
 		GameData.win = true;
+		// Winning the highest unlocked level opens the next one.
+		if(GameData.currentLevel == GameData.totalLevel){
+			GameData.totalLevel++;
+			PlayerPrefs.SetInt("TotalLevel", GameData.totalLevel);
+		}
 		// Kinematic stops physics from moving the ambulance after the win.
 		GameObject.Find("CarAmbulance").rigidbody.isKinematic = true;
 		float grade = (float)HUD.timer/(float)HUD.totalTimer;

@@ -141,7 +141,10 @@ public class JobTests {
 		Assert.Contains("load Scene_Win (additive)", log);
 		Assert.True(GameObject.Find("CarAmbulance").rigidbody.isKinematic);
 		Assert.False(Shown("UI Root"));
+		// Winning the highest unlocked level opens the next one.
+		Assert.Equal(3, PlayerPrefs.GetInt("TotalLevel", 1));
 		Assert.Contains("load Scene_Title", Play("click Menu"));
+		Assert.Contains("load Level3", Play("click Play", "click Level3", "wait 0"));
 	}
 
 	[Fact]
