@@ -141,7 +141,8 @@ public class JobTests {
 		Assert.Contains("load Scene_Win (additive)", log);
 		Assert.True(GameObject.Find("CarAmbulance").rigidbody.isKinematic);
 		Assert.False(Shown("UI Root"));
-		// Winning the highest unlocked level opens the next one.
+		// Won with more than two thirds of the time left: three stars, and the next level opens.
+		Assert.True(Shown("Star1") && Shown("Star2") && Shown("Star3"));
 		Assert.Equal(3, PlayerPrefs.GetInt("TotalLevel", 1));
 		Assert.Contains("load Scene_Title", Play("click Menu"));
 		Assert.Contains("load Level3", Play("click Play", "click Level3", "wait 0"));
