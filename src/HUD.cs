@@ -90,7 +90,7 @@ public class HUD : MonoBehaviour {
 			car.rigidbody.isKinematic = false;
 
 			GameData.inSprayMode = false;
-			water.SetActive(true);
+			water.SetActive(false);
 			UICar.SetActive(true);
 			UISpray.SetActive(false);
 			camSpray.SetActive(false);

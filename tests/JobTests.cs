@@ -106,7 +106,7 @@ public class JobTests {
 		Play("click ButDrive");
 		Assert.False(GameObject.Find("Car").rigidbody.isKinematic);
 		Assert.True(Shown("Arrow") && Shown("UICar") && Camera.main);
-		Assert.False(Shown("CamSpray") || Shown("HUDSpray"));
+		Assert.False(Shown("CamSpray") || Shown("Water") || Shown("HUDSpray"));
 	}
 
 	[Fact]
