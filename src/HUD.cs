@@ -52,6 +52,7 @@ public class HUD : MonoBehaviour {
 		UISpray.SetActive (false);
 
 		GameData.failed = false;
+		GameData.inSprayMode = false;
 		timer = 190;
 
 		StartCoroutine(UpdateTime());

@@ -107,6 +107,9 @@ public class JobTests {
 		Assert.False(GameObject.Find("Car").rigidbody.isKinematic);
 		Assert.True(Shown("Arrow") && Shown("UICar") && Camera.main);
 		Assert.False(Shown("CamSpray") || Shown("Water") || Shown("HUDSpray"));
+		// Time runs out in spray mode; the retried level starts out of it.
+		Play("click ButNozzle", "wait 125", "click Retry", "wait 1", "click ButNozzle");
+		Assert.True(Shown("CamSpray"));
 	}
 
 	[Fact]
