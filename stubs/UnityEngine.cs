@@ -106,8 +106,6 @@ namespace UnityEngine {
 
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 
-		public Camera camera { get { return gameObject.camera; } }
-
 		public T GetComponent<T>() where T : class {
 			return gameObject.GetComponent<T>();
 		}
