@@ -35,9 +35,8 @@ public static class Host {
 			case "wait": frames = (int)Math.Round(float.Parse(arg) * 60); break;
 			case "drive": Drive(float.Parse(arg)); break;
 			case "spray":
-				frames = (int)Math.Round(float.Parse(arg) * 60);
 				Engine.physics = Spray;
-				break;
+				goto case "wait";
 			case "arrive": Arrive(arg); break;
 			case "key": Engine.keyPressed = Enum.Parse<KeyCode>(arg); break;
 			case "show": Show(); break;
