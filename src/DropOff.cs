@@ -10,7 +10,7 @@ public class DropOff : MonoBehaviour {
 	/// <summary>
 	/// The vehicle counts as stopped when its local forward speed is within plus or minus 0.5.
 	/// </summary>
-	float pickUpSpeed = 5f/10f;
+	float pickUpSpeed = 0.5f;
 	
 	//AUDIO
 	public AudioSource sfx_charm;
