@@ -36,7 +36,7 @@ public class CheckPointGroup : MonoBehaviour {
 		}
 		// Kinematic stops physics from moving the ambulance after the win.
 		GameObject.Find("CarAmbulance").rigidbody.isKinematic = true;
-		float grade = (float)HUD.timer/(float)HUD.totalTimer;
+		float grade = (float)HUD.timer/HUD.totalTimer;
 		Level.stars = Mathf.CeilToInt(grade*3);
 		
 		if(GameObject.Find("UI Root")){
