@@ -5,7 +5,7 @@ public class ButtonLevel : MonoBehaviour {
 	public UILabel butLabel;
 	
 	void Awake(){
-		butLabel.text = levelNum+string.Empty;
+		butLabel.text = levelNum.ToString();
 	}
 	
 	// Use this for initialization
