@@ -88,7 +88,6 @@ public class HUD : MonoBehaviour {
 
 			//TURN OFF SPRAY MODE
 			car.rigidbody.isKinematic = false;
-			car.rigidbody.isKinematic = false;
 
 			GameData.inSprayMode = false;
 			water.SetActive(false);
